@@ -15,6 +15,9 @@ public class EnemyController : MonoBehaviour
 
 	public bool startDeath;
 	private Animator anim;
+	public float health = 100f;
+	// The score bonus of a kill: 50, 75 or 100.
+	public int killBonus = 50;
 
 	// Use this for initialization
 	void Start()
@@ -49,6 +52,7 @@ public class EnemyController : MonoBehaviour
 				if (Vector3.Distance(GameObject.Find("PlayerController").transform.position, transform.position) < 25)
 				{
 					anim.SetTrigger("playFireStanding");
+					fireAtPlayer();
 
 					// A new destination is picked only while the enemy is at its point, the player
 					// is within 25 units, and 10 s have passed.
@@ -70,6 +74,7 @@ public class EnemyController : MonoBehaviour
 			{
 
 				anim.SetTrigger("playFireWalking");
+				fireAtPlayer();
 
 			}
 		}
@@ -98,7 +103,10 @@ public class EnemyController : MonoBehaviour
 				{
 					// Stops at 2, the width GameController treats as a loss.
 					if (GameController.playerHealthBarWidth > 2)
+					{
 						GameController.playerHealthBarWidth--;
+						GameController.updatePlayerHealthBar();
+					}
 
 				}
 
@@ -106,6 +114,29 @@ public class EnemyController : MonoBehaviour
 		}
 	}
 
-
+	/// <summary>
+	/// The player's weapons send this message. The hit that ends the enemy's health kills it, once:
+	/// its collider goes off, so weapons no longer hit it.
+	/// </summary>
+	public void Damage(float damage)
+	{
+		if (health <= 0)
+			return;
+		health -= damage;
+		if (health <= 0)
+		{
+			GetComponent<Collider>().enabled = false;
+			startDeath = true;
+			GameController.enemyDeathCounter++;
+			GameController.waveIndexCounter++;
+			if (killBonus == 50)
+				GameController.add50ToScore = true;
+			else if (killBonus == 75)
+				GameController.add75ToScore = true;
+			else
+				GameController.add100ToScore = true;
+			GameController.updateEnemiesCount();
+		}
+	}
 
 }

@@ -38,7 +38,7 @@ public class GameController : MonoBehaviour
 
 	void Awake(){
         // For example, 3 medic kits give 20 + 3 * 5 = 35 max health.
-        heathMultiplier += PlayerPrefs.GetInt("MedicKits") * 5;
+        heathMultiplier = 20 + PlayerPrefs.GetInt("MedicKits") * 5;
         GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = heathMultiplier;
         // GameOverController adds this listener back in its Awake, so SoundController carries a
         // listener only outside gameplay.
@@ -59,8 +59,9 @@ public class GameController : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Reset so that a win from an earlier level cannot carry over into this one.
+		// Reset so that a win or a score from an earlier level cannot carry over into this one.
 		PlayerPrefs.SetInt("missionComplete", 0);
+		PlayerPrefs.SetInt("Score", 0);
 
 		enemyDeathCounter = 0;
 		waveIndexCounter = 0;
