@@ -80,14 +80,8 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = frameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<Behaviour> live = Live<Behaviour>();
-			foreach (Behaviour behaviour in live)
-				if (behaviour && behaviour.enabled && !behaviour.started && behaviour.gameObject.activeInHierarchy)
-				{
-					behaviour.started = true;
-					Call(behaviour, "Start");
-				}
-			foreach (Behaviour behaviour in live)
+			StartNew();
+			foreach (Behaviour behaviour in Live<Behaviour>())
 				if (behaviour && behaviour.enabled && behaviour.started && behaviour.gameObject.activeInHierarchy)
 					Call(behaviour, "Update");
 			keys.Clear();
@@ -108,6 +102,18 @@ namespace UnityEngine
 				}
 			if (pendingScene != null)
 				Load();
+			StartNew();
+		}
+
+		// Start runs before the first Update, and before the input that comes between frames.
+		static void StartNew()
+		{
+			foreach (Behaviour behaviour in Live<Behaviour>())
+				if (behaviour && behaviour.enabled && !behaviour.started && behaviour.gameObject.activeInHierarchy)
+				{
+					behaviour.started = true;
+					Call(behaviour, "Start");
+				}
 		}
 
 		internal static bool Due(float at)
