@@ -52,9 +52,9 @@ public class MenuTests : GameTest
 		Play("key Escape", "wait 1.1");
 		Assert.Equal(0f, Factor<TweenPosition>("StorePanel"));
 
-		Play("click backToRegionMethod");
-		Assert.NotNull(Find("CameraUI").GetComponent<TweenPosition>());
-		Play("wait 1.1");
+		Play("click backToRegionMethod", "wait 0.5");
+		Assert.InRange(Find("CameraUI").GetComponent<TweenPosition>().value.x, 2500f, 3500f);
+		Play("wait 0.6");
 		Assert.Null(Find("CameraUI").GetComponent<TweenPosition>());
 	}
 

@@ -67,12 +67,16 @@ public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
+
+	public Vector3 value { get { return from + (to - from) * factor; } }
 }
 
 public class TweenAlpha : UITweener
 {
 	public float from = 1f;
 	public float to = 1f;
+
+	public float value { get { return from + (to - from) * factor; } }
 }
 
 public class TweenScale : UITweener
