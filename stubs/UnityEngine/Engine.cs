@@ -50,8 +50,8 @@ namespace UnityEngine
 				{
 					values = new Dictionary<string, string>();
 					if (File.Exists(file))
-						foreach (string line in File.ReadAllLines(file))
-							values[line.Split('\t')[0]] = line.Split('\t')[1];
+						foreach (string[] pair in File.ReadAllLines(file).Select(line => line.Split('\t')))
+							values[pair[0]] = pair[1];
 				}
 				return values;
 			}

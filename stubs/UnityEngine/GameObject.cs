@@ -73,28 +73,8 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject root in Host.roots.ToArray())
-			{
-				GameObject found = root.FindActive(name);
-				if (found)
-					return found;
-			}
-			return null;
-		}
-
-		GameObject FindActive(string wanted)
-		{
-			if (!active)
-				return null;
-			if (name == wanted)
-				return this;
-			foreach (Transform child in transform)
-			{
-				GameObject found = child.gameObject.FindActive(wanted);
-				if (found)
-					return found;
-			}
-			return null;
+			Transform found = Host.Live<Transform>().Find(t => t.name == name);
+			return found != null ? found.gameObject : null;
 		}
 	}
 }
