@@ -502,9 +502,9 @@ public class MenuController : MonoBehaviour {
         foreach (Transform child in allChildren)
         {
 			// GetComponentsInChildren includes the parent transform itself, so index 0 is the
-			// container; with a stored count of 1 only the container is hidden and every child
-			// lock stays visible. Each child must carry a UISprite or this throws.
-			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage01") > i ? false : true;
+			// container and level N is index N; with a stored count of 1 the lock of level 1 is
+			// hidden. Each child must carry a UISprite or this throws.
+			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage01") >= i ? false : true;
 			i++;
         }
 		int j = 0;
@@ -513,7 +513,7 @@ public class MenuController : MonoBehaviour {
 		{
 			// Labels use the opposite test from the locks: a label shows exactly where its lock is
 			// hidden. Index 0 is again the container object itself.
-			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage01") > j ? true : false;
+			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage01") >= j ? true : false;
 			j++;
 		}
        
@@ -522,14 +522,14 @@ public class MenuController : MonoBehaviour {
 		Transform[] allChildren2 = map02LevelLocks.GetComponentsInChildren<Transform>();
 		foreach (Transform child in allChildren2)
 		{
-			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage02") > k  ? false : true;
+			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage02") >= k  ? false : true;
 			k++;
 		}
 		int h = 0;
 		Transform[] allLabels2 = map02LevelLabels.GetComponentsInChildren<Transform>();
 		foreach (Transform child in allLabels2)
 		{
-			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage02") > h ? true : false;
+			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage02") >= h ? true : false;
 			h++;
 		}
 
@@ -538,14 +538,14 @@ public class MenuController : MonoBehaviour {
 		Transform[] allChildren3 = map03LevelLocks.GetComponentsInChildren<Transform>();
 		foreach (Transform child in allChildren3)
 		{
-			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage03") > l  ? false : true;
+			child.gameObject.GetComponent<UISprite>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage03") >= l  ? false : true;
 			l++;
 		}
 		int n = 0;
 		Transform[] allLabels3 = map03LevelLabels.GetComponentsInChildren<Transform>();
 		foreach (Transform child in allLabels3)
 		{
-			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage03") > n ? true : false;
+			child.gameObject.GetComponent<UILabel>().enabled = PlayerPrefs.GetInt ("unloackedLevelsStage03") >= n ? true : false;
 			n++;
 		}
 	}
@@ -561,10 +561,11 @@ public class MenuController : MonoBehaviour {
 		{
 			// deactive previous panel
 			MissionsPanels[currentActiveMissionsPanel-1].SetActive(false);
-			// active new panel
-			MissionsPanels[currentLevelClicked-1].SetActive(true);
             // make currentActive to clicked always
 		}
+		// active new panel, also the same one after going back to levels slid it out and hid it
+		MissionsPanels[currentLevelClicked-1].SetActive(true);
+		MissionsPanels[currentLevelClicked-1].GetComponent<TweenPosition>().PlayForward();
 
 		currentActiveMissionsPanel = currentLevelClicked;
 

@@ -18,8 +18,8 @@ public class MenuTests : GameTest
 		Assert.Equal(0.2f, Script<UISlider>().value, 3);
 		Assert.Equal("MenuMusic", Script<SoundController>().musicSource.clip.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("unloackedLevelsStage02"));
-		Assert.Equal(new[] { false, false, false, true, true, true }, Find("Map01LevelLock").GetComponentsInChildren<UISprite>().Select(s => s.enabled));
-		Assert.Equal(new[] { true, true, true, false, false, false }, Find("Map01LevelLabel").GetComponentsInChildren<UILabel>().Select(l => l.enabled));
+		Assert.Equal(new[] { false, false, false, false, true, true }, Find("Map01LevelLock").GetComponentsInChildren<UISprite>().Select(s => s.enabled));
+		Assert.Equal(new[] { true, true, true, true, false, false }, Find("Map01LevelLabel").GetComponentsInChildren<UILabel>().Select(l => l.enabled));
 		Assert.Null(Find("MapOn"));
 		Assert.NotNull(Find("MapOff"));
 		Assert.NotNull(Find("M16OwnedLabel"));
@@ -81,6 +81,9 @@ public class MenuTests : GameTest
 		Play("click levelmethod 3");
 		Assert.NotNull(Find("MissionsPanel3"));
 		Assert.Null(Find("MissionsPanel2"));
+		Play("click backToLevels", "wait 1", "click levelmethod 3", "wait 1");
+		Assert.NotNull(Find("MissionsPanel3"));
+		Assert.Equal(1f, Factor<TweenPosition>("MissionsPanel3"));
 	}
 
 	[Fact]
