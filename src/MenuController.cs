@@ -197,13 +197,13 @@ public class MenuController : MonoBehaviour {
 		}
 
 
-		StartCoroutine (actiavetGPGSButton ());
+		StartCoroutine (activateGPGSButtons ());
     }
 
 	/// <summary>
 	/// The leaderboard and achievement buttons show one second after Start.
 	/// </summary>
-	private IEnumerator actiavetGPGSButton()
+	private IEnumerator activateGPGSButtons()
 	{
 		yield return new WaitForSeconds (1f);
 		leaderBoardButton.SetActive (true);
