@@ -8,7 +8,7 @@ using System.Collections;
 public class GameController : MonoBehaviour
 {
 
-    public static int heathMultiplier = 20;
+    public static int playerMaxHealth = 20;
 	public static int enemyDeathCounter;
 	public static int waveIndexCounter;
 	public static int enemiesShouldDie;
@@ -38,8 +38,8 @@ public class GameController : MonoBehaviour
 
 	void Awake(){
         // For example, 3 medic kits give 20 + 3 * 5 = 35 max health.
-        heathMultiplier = 20 + PlayerPrefs.GetInt("MedicKits") * 5;
-        GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = heathMultiplier;
+        playerMaxHealth = 20 + PlayerPrefs.GetInt("MedicKits") * 5;
+        GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = playerMaxHealth;
         // GameOverController adds this listener back in its Awake, so SoundController carries a
         // listener only outside gameplay.
         if(GameObject.Find("SoundController"))
